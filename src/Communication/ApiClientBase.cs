@@ -17,7 +17,7 @@ namespace Updater.Communication
             // last path segment when an endpoint is appended.
             _httpClient = new HttpClient
             {
-                BaseAddress = new Uri("https://updates.example/configurator.updater/")
+                BaseAddress = new Uri(Environment.GetEnvironmentVariable("UPDATER_BASE_ADDRESS") ?? "https://updates.example/configurator.updater/")
             };
         }
 
