@@ -16,6 +16,7 @@ namespace Updater
         {
             using Stream stream = Assembly.Load(assemblyName)
                 .GetManifestResourceStream(assemblyResourceName);
+            if (stream == null) return;
             using FileStream fileStream = new(destination, FileMode.Create);
             stream?.CopyTo(fileStream);
         }

@@ -29,6 +29,16 @@ namespace Updater.Tests
         }
 
         [Fact]
+        public void Extract_LeavesTheDestinationUntouchedWithoutTheResource()
+        {
+            File.WriteAllText(_destination, "current updater");
+
+            new UpdaterExtractor().Extract(AssemblyName, "Missing.dll", _destination);
+
+            Assert.Equal("current updater", File.ReadAllText(_destination));
+        }
+
+        [Fact]
         public void ExtractIfNewer_WritesWhenTheCurrentVersionIsLower()
         {
             new UpdaterExtractor().ExtractIfNewer(AssemblyName, ResourceName, _destination, new Version(1, 9));
