@@ -31,9 +31,9 @@ namespace Updater.Communication
 
             if (httpResponse.IsSuccessStatusCode)
             {
-                string s = await httpResponse.Content.ReadAsStringAsync();
+                string responseData = await httpResponse.Content.ReadAsStringAsync();
                 // A body of "null" or an empty body yields null rather than an exception.
-                return JsonConvert.DeserializeObject<TOut>(s);
+                return JsonConvert.DeserializeObject<TOut>(responseData);
             }
 
             // Any non-success status throws, so a null result only comes from a successful
