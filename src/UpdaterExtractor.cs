@@ -18,7 +18,7 @@ namespace Updater
                 .GetManifestResourceStream(assemblyResourceName);
             if (stream == null) return;
             using FileStream fileStream = new(destination, FileMode.Create);
-            stream?.CopyTo(fileStream);
+            stream.CopyTo(fileStream);
         }
 
         /// <summary>
